@@ -1,0 +1,4 @@
+/**
+ * Delegate to handle Ads events
+ */
+public delegate void AdsEventHandler(params object[] aParam);

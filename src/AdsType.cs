@@ -1,0 +1,5 @@
+/**
+ * Type of Ads providers
+ */  
+[System.Serializable]
+public enum AdsType {ADMOB, FACEBOOK}
