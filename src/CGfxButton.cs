@@ -10,6 +10,8 @@ public class CGfxButton : MonoBehaviour {
 
     public delegate void ActionWithParam(params object[] aParam);
 
+    public const int ON_MOUSE_RELEASE = settings.ON_MOUSE_UP;
+
     private Vector3 _iScale;
     private bool _bAnimPulse;
     private float _iTimeElaps;

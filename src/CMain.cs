@@ -9,6 +9,10 @@ using UnityEngine.UI;
 /// </summary>
 public class CMain : MonoBehaviour {
 	
+	public const int MODE_EASY = settings.MODE_EASY;
+	public const int MODE_MEDIUM = settings.MODE_MEDIUM;
+	public const int MODE_HARD = settings.MODE_HARD;
+
 	public static bool s_bAudioActive = true;
 	public static bool s_bPanActive = true;
 	public static bool s_bFirstTimePlay = true;

@@ -43,6 +43,7 @@ public class CSoundManager : MonoBehaviour {
 
         // Applies CMain's stored audio setting as soon as loading finishes.
         s_oSoundManager.muteAllSounds(!CMain.s_bAudioActive);
+        s_aSounds["soundtrack"].Play();
     }
 
     private AudioSource _addAudio(string szAudioPath, float vol, bool loop) {

@@ -9,6 +9,8 @@ using UnityEngine;
     public class CToggle : MonoBehaviour {
      
 		public delegate void ActionWithParam(params object[] aParam);
+
+		public const int ON_MOUSE_RELEASE = settings.ON_MOUSE_UP;
 		
 		/// <summary>
 		/// Same slot layout as CTextButton: slot 0 fires on press and slot 1 on release.
