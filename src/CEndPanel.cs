@@ -138,6 +138,7 @@ public class CEndPanel : MonoBehaviour
 	private void _onRestart(object[] aParam)
 	{
 		exitScene();
+		CMain.s_oMain.gotoGame(CMain.s_iGameType, CMain.s_iDifficultyMode);
 
         BearAds_Setting.Instance._ShowAds();
     }
