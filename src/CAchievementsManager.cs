@@ -33,6 +33,26 @@ public class CAchievementsManager : MonoBehaviour {
     }
 
     public void checkAchievements(string szID, params object[] aParam) {
+        switch (szID) {
+            case settings.ACHIEVEMENTS_ID_WELCOME:
+                _checkWelcomeAchievement();
+                break;
+            case settings.ACHIEVEMENTS_ID_BEGINNER:
+                _checkBeginnerAchievement();
+                break;
+            case settings.ACHIEVEMENTS_ID_INTERMEDIATE:
+                _checkIntermediateAchievement();
+                break;
+            case settings.ACHIEVEMENTS_ID_ADVANCED:
+                _checkAdvancedAchievement();
+                break;
+            case settings.ACHIEVEMENTS_ID_MASTER:
+                _checkMasterAchievement();
+                break;
+            case settings.ACHIEVEMENTS_ID_FAST:
+                _checkFastAchievement(aParam);
+                break;
+        }
     }
 
     public void showAchievements() {

@@ -167,6 +167,7 @@ public class CMenuConfigPanel : MonoBehaviour
 
     private void _onAchievements(params object[] aParam)
     {
+        CAchievementsManager.s_oAchievementsManager.showAchievements();
     }
 
     private void _onADS(params object[] aParam)
