@@ -30,6 +30,7 @@ public class CModeMenu : MonoBehaviour
         // This initial selection is not applied to the toggles, so their scene state has to show
         // MEDIUM for the display to match.
         _iModeSelected = CMain.MODE_MEDIUM;
+        s_iSearchDepth = 2;
 
         _oExitBut = gameObject.transform.Find("but_exit");
         _oExitBut.GetComponent<CGfxButton>().addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onExit);
