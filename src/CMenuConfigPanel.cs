@@ -172,6 +172,7 @@ public class CMenuConfigPanel : MonoBehaviour
 
     private void _onADS(params object[] aParam)
     {
+        _shopPanelNotReadyMsg();
     }
 
     private void _onADSPurchaseComplete(params object[] aParam)

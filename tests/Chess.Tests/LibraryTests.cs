@@ -95,20 +95,5 @@ namespace Chess.Tests
             Assert.Equal(7, iReleased);
             Assert.Equal("Sound: press_button, listener volume 1", UnityHost.Log.Last());
         }
-
-        [Fact]
-        public void MessageBoxClosesOnATapOnlyAfterItsEntry()
-        {
-            GameObject oBox = Object.Instantiate(Resources.Load("prefab/MessageBox")) as GameObject;
-            oBox.GetComponent<CMessageBox>().startScene();
-            Tap("MessageBox(Clone)");
-            Wait(1);
-            Assert.True(Shown("MessageBox(Clone)"));
-            Assert.Equal(9.6f, Find("MessageBox(Clone)/general_panel").transform.localPosition.y, 3);
-
-            Tap("MessageBox(Clone)");
-            Wait(0.6f);
-            Assert.Null(UnityHost.Find("MessageBox(Clone)"));
-        }
     }
 }

@@ -134,6 +134,23 @@ namespace Chess.Tests
         }
 
         [Fact]
+        public void AdsFreeSaysTheShopIsNotReadyInABoxThatClosesOnATapOnlyAfterItsEntry()
+        {
+            Tap("Menu/config_icon");
+            Wait(1);
+            Tap("Menu/MenuConfigPanel/general_panel/Shop_box/but_ads_free");
+            Tap("MessageBox(Clone)");
+            Wait(1);
+            Assert.Equal("OOPS!!!", TextOf("MessageBox(Clone)/general_panel/text_title/Text"));
+            Assert.Equal(CLang.TEXT_SHOP_NOT_READY, TextOf("MessageBox(Clone)/general_panel/text_expl/Text"));
+            Assert.Equal(9.6f, Find("MessageBox(Clone)/general_panel").transform.localPosition.y, 3);
+
+            Tap("MessageBox(Clone)");
+            Wait(0.6f);
+            Assert.Null(UnityHost.Find("MessageBox(Clone)"));
+        }
+
+        [Fact]
         public void ModeMenuDifficultyAndPlayButtonsStartTheRightGame()
         {
             Tap("Menu/but_play");
