@@ -19,7 +19,11 @@ public class BearAds_Banner : MonoBehaviour
 
     private void RequestBanner()
     {
+#if UNITY_IOS
+        string adUnitId = BearAds_Setting.Instance._Banner_iOS;
+#else
         string adUnitId = BearAds_Setting.Instance._Banner_Android;
+#endif
         bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
         bannerView.OnAdLoaded += HandleEventHandler;
         AdRequest request = new AdRequest.Builder()
@@ -41,7 +45,8 @@ public class BearAds_Banner : MonoBehaviour
             _TimeCount += Time.deltaTime;
             if (_TimeCount >= 5)
             {
-                // Each retry builds a new BannerView and leaves the earlier one in place.
+                // Each retry destroys the earlier BannerView before building a new one.
+                bannerView.Destroy();
                 RequestBanner();
                 _TimeCount = 0;
             }

@@ -41,11 +41,15 @@ public class BearAds_Setting : MonoBehaviour {
 
     void Start() {
         DontDestroyOnLoad(gameObject);
-        if (_instance != null) {
+        if (_instance != null && _instance != this) {
             Destroy(gameObject);
         }
 
+#if UNITY_IOS
+        string AppId = _AppId_iOS;
+#else
         string AppId = _AppId_Android;
+#endif
         MobileAds.Initialize(AppId);
 
         RequestInterstitial();
@@ -62,7 +66,14 @@ public class BearAds_Setting : MonoBehaviour {
     }
 
     private void RequestInterstitial() {
+#if UNITY_IOS
+        string AppId = Instance._PopUp_iOS;
+#else
         string AppId = Instance._PopUp_Android;
+#endif
+        if (interstitial != null) {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(AppId);
 
         // Reloading on close keeps an ad ready for the next request.

@@ -204,7 +204,7 @@ public class CAdsManager : MonoBehaviour {
 
     public void disableInterstitial() {
         _bInterstitialActive = false;
-        _aAdsProvider[_iCurInterstitialProviderID].hideBanner();
+        _aAdsProvider[_iCurInterstitialProviderID].hideInterstitial();
     }
 
     void Update() {

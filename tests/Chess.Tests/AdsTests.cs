@@ -32,14 +32,6 @@ namespace Chess.Tests
             Assert.InRange(Requests("REQUEBAN:", 0)[0], 0.1f, 0.12f);
             Assert.True(Logged("Ad banner YOUR_ADMOB_BANNER_AD_UNIT_ID shown"));
             Assert.True(oAds.isBannerVisible());
-            Transform oControl = new GameObject("control").transform;
-            oControl.localPosition = new Vector3(0, -9, 0);
-            screen_manager.anchorElement(oControl, TextAnchor.LowerCenter);
-            float fLifted = oControl.localPosition.y;
-            float fHeight = oAds.getBannerHeight();
-            oAds.disableBanner();
-            Assert.True(fHeight > 0);
-            Assert.Equal(fLifted - fHeight, oControl.localPosition.y, 3);
 
             List<string> aCalls = new List<string>();
             oAds.showInterstitial(a => aCalls.Add("first"));
@@ -48,6 +40,18 @@ namespace Chess.Tests
             Assert.Equal(new[] { "none ready" }, aCalls);
             Wait(0.1f);
             Assert.Equal(new[] { "none ready", "first" }, aCalls);
+            // Turning the interstitials off leaves the banner on screen.
+            oAds.disableInterstitial();
+            Assert.True(oAds.isBannerVisible());
+
+            Transform oControl = new GameObject("control").transform;
+            oControl.localPosition = new Vector3(0, -9, 0);
+            screen_manager.anchorElement(oControl, TextAnchor.LowerCenter);
+            float fLifted = oControl.localPosition.y;
+            float fHeight = oAds.getBannerHeight();
+            oAds.disableBanner();
+            Assert.True(fHeight > 0);
+            Assert.Equal(fLifted - fHeight, oControl.localPosition.y, 3);
         }
 
         [Fact]
@@ -97,8 +101,12 @@ namespace Chess.Tests
         [Fact]
         public void BearBannerIsRequestedEveryFiveSecondsUntilOneLoads()
         {
-            BearAds_Setting.Instance._Banner_Android = "";
+            // A banner that starts before the settings reads their instance first, which the
+            // settings then keep.
+            Object.Destroy(Find("AdsSetting"));
+            Wait(0.1f);
             BearAds_Banner oBanner = new GameObject("banner").AddComponent<BearAds_Banner>();
+            new GameObject("settings").AddComponent<BearAds_Setting>();
             FieldInfo oView = typeof(BearAds_Banner).GetField("bannerView", BindingFlags.NonPublic | BindingFlags.Instance);
             Wait(0.1f);
             BannerView oFirst = (BannerView)oView.GetValue(oBanner);
@@ -110,6 +118,7 @@ namespace Chess.Tests
             Wait(0.2f);
             BannerView oSecond = (BannerView)oView.GetValue(oBanner);
             Assert.NotSame(oFirst, oSecond);
+            Assert.True((bool)typeof(AdBase).GetField("_destroyed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oFirst));
             Assert.True(oSecond.IsVisible);
             Wait(6);
             Assert.Same(oSecond, oView.GetValue(oBanner));
