@@ -66,9 +66,8 @@ public class CAI: ThreadedJob
             {
                 MoveDescription oMove = aNodeList[i].moves;
                 _makeMove(oMove);
-                // The win check reads the live game cells, not the searched copy changed by
-                // _makeMove.
-                int state = CBoardStateController.getState("white", CGame.s_oGame.getCells());
+                // The win check reads the searched copy changed by _makeMove.
+                int state = _isWhiteMated() ? BOARD_STATE.BOARDSTATE_BLACK_WIN : settings.BOARD_STATE_NOCONDITION;
                 if (state == BOARD_STATE.BOARDSTATE_BLACK_WIN)
                 {
                     aNodeList[i].rating += 0.5f;
@@ -112,6 +111,29 @@ public class CAI: ThreadedJob
         return oRetMove;
     }
 
+    /// <summary>
+    /// Checkmate of white on the searched copy: white is in check and every white move leaves it
+    /// in check.
+    /// </summary>
+    private bool _isWhiteMated()
+    {
+        AllMoves allmoves = _findAllMoves(CELL_COLOR.CELL_COLOR_WHITE);
+        if (!CBoardStateController.isInCheck(CELL_COLOR.CELL_COLOR_WHITE, _aCurBoard, allmoves.opponentposlist))
+        {
+            return false;
+        }
+        for (int i = 0; i < allmoves.moves.Count; i++)
+        {
+            _makeMove(allmoves.moves[i]);
+            bool bIsInCheck = CBoardStateController.isInCheck(CELL_COLOR.CELL_COLOR_WHITE, _aCurBoard, allmoves.opponentposlist);
+            _unMakeMove(allmoves.moves[i]);
+            if (!bIsInCheck)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
     
     private int _buildTree()
     {

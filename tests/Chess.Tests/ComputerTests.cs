@@ -81,6 +81,10 @@ namespace Chess.Tests
             Assert.Equal("3,4>4,4", Think("k00", "N10", "R17", "R71", "p34", "K77"));
             // The promotion (a queen for a pawn) outweighs the king taking a pawn.
             Assert.Equal("6,3>7,3", Think("k00", "P10", "p63", "K47"));
+            // Every move keeps the material even at this depth; the one that mates is chosen.
+            for (int i = 0; i < 3; i++) {
+                Assert.Equal("0,0>7,0", Think("r00", "k04", "P66", "P67", "K77"));
+            }
         }
     }
 }
