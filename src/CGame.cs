@@ -294,6 +294,10 @@ public class CGame : MonoBehaviour {
 		return _iHistoryID;
 	}
 
+	public int getHistoryID(){
+		return _iHistoryID;
+	}
+
 	public CCell[,] getCells(){
 		return _aCells;
 	}

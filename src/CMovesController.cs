@@ -458,12 +458,11 @@ public class CMovesController {
             ICell aRightCell = aBoard[aNeighborCell.row, aNeighborCell.col];
             if (aRightCell.getColor() == szOtherOpponent && aRightCell.getType() == "pawn") {
                 List<PieceHistory> aCellHist = aRightCell.getPieceHistory();
-                List<PieceHistory> aPawnInQuestionHist = aBoard[iRow, iCol].getPieceHistory();
                 // The neighbour counts as having just double-stepped only when it has exactly two
-                // history entries (placement plus one move) and its move id is newer than this
-                // pawn's latest entry. Example: this pawn last moved at id 10 and the neighbour's
-                // second entry has id 12, so the capture is allowed.
-                if (aCellHist.Count == 2 && (aPawnInQuestionHist[aPawnInQuestionHist.Count - 1].id < aCellHist[1].id)) {
+                // history entries (placement plus one move) and its move id is the game's newest.
+                // Example: the game's last id is 12 and the neighbour's second entry has id 12, so
+                // the capture is allowed.
+                if (aCellHist.Count == 2 && aCellHist[1].id == CGame.s_oGame.getHistoryID()) {
                     if (szColor == "white") {
                         aSpecialLogic.Add(_getNeighborByDir(iRow, iCol, DIR_TOPRIGHT));
                     } else {
@@ -477,8 +476,7 @@ public class CMovesController {
             ICell aLeftCell = aBoard[aNeighborCell.row, aNeighborCell.col];
             if (aLeftCell.getColor() == szOtherOpponent && aLeftCell.getType() == "pawn") {
                 List<PieceHistory> aCellHist = aLeftCell.getPieceHistory();
-                List<PieceHistory> aPawnInQuestionHist = aBoard[iRow, iCol].getPieceHistory();
-                if (aCellHist.Count == 2 && (aPawnInQuestionHist[aPawnInQuestionHist.Count - 1].id < aCellHist[1].id)) {
+                if (aCellHist.Count == 2 && aCellHist[1].id == CGame.s_oGame.getHistoryID()) {
                     if (szColor == "white") {
                         aSpecialLogic.Add(_getNeighborByDir(iRow, iCol, DIR_TOPLEFT));
                     } else {

@@ -529,9 +529,8 @@ public class CMovesControllerFaster{
 
     /// <summary>
     /// En passant is offered when an adjacent enemy pawn has exactly two history entries, placement
-    /// plus one move. That move's id must also be newer than this pawn's last move, so the double
-    /// step happened after this pawn last moved. A single one-step advance is not distinguished
-    /// from a double step.
+    /// plus one move. That move's id must also be the game's newest, so the double step was the
+    /// last move. A single one-step advance is not distinguished from a double step.
     /// </summary>
     private List<LogicPosition> _getEnPassant(int szColor, int iRow, int iCol, CellRawInfo[,] aBoard){
         List<LogicPosition> aList = new List<LogicPosition>();
@@ -542,10 +541,7 @@ public class CMovesControllerFaster{
             CellRawInfo tNeighbor = aBoard[oNeighbor.row,oNeighbor.col];
             if(tNeighbor.color==iOtherColor && tNeighbor.type==CConsts.TYPE_PAWN){
                 List<PieceHistory> aHistoryRight = tNeighbor.history;
-                List<PieceHistory> aCurHistory = aBoard[iRow,iCol].history;
-                // Assumes the current pawn has at least one history entry, otherwise indexing
-                // Count-1 throws.
-                if(aHistoryRight.Count==2 && (aCurHistory[aCurHistory.Count-1].id<aHistoryRight[1].id)){
+                if(aHistoryRight.Count==2 && aHistoryRight[1].id==CGame.s_oGame.getHistoryID()){
                     if(szColor==CConsts.COLOR_WHITE){
                         aList.Add(_getNeighborByDir(iRow,iCol,DIR_TOPRIGHT));
                     }else{
@@ -560,8 +556,7 @@ public class CMovesControllerFaster{
             CellRawInfo tNeighbor = aBoard[oNeighbor.row,oNeighbor.col];
             if(tNeighbor.color==iOtherColor && tNeighbor.type==CConsts.TYPE_PAWN){
                 List<PieceHistory> aHistoryLeft = tNeighbor.history;
-                List<PieceHistory> aCurHistory = aBoard[iRow,iCol].history;
-                if(aHistoryLeft.Count==2 && (aCurHistory[aCurHistory.Count-1].id<aHistoryLeft[1].id)){
+                if(aHistoryLeft.Count==2 && aHistoryLeft[1].id==CGame.s_oGame.getHistoryID()){
                     if(szColor==CConsts.COLOR_WHITE){
                         aList.Add(_getNeighborByDir(iRow,iCol,DIR_TOPLEFT));
                     }else{

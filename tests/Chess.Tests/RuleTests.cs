@@ -81,6 +81,10 @@ namespace Chess.Tests
             Move(1, 5, 3, 5);
             Assert.Equal(new[] { "2,4", "2,5" }, Moves(3, 4));
             Assert.Equal(settings.BOARD_SPECIAL_ENPASSANT, CBoardStateController.getSpecialMoves(3, 4, 2, 5, CGame.s_oGame.getCells()));
+            // Once other moves are played the chance is gone.
+            Move(7, 3, 7, 4);
+            Move(0, 4, 0, 3);
+            Assert.Equal(new[] { "2,4" }, Moves(3, 4));
         }
 
         [Fact]
