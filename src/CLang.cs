@@ -170,7 +170,8 @@ public static class CLang {
             TEXT_PLAY = "PLAY";
 
             TEXT_CREDITS = "CREDITS";
-            
+            TEXT_EXIT = "EXIT";
+            TEXT_HINT = "HINT";
             TEXT_TITLE_EXIT_FROM_GAME = "WARNING";
             TEXT_MSG_EXIT_FROM_GAME = "DO YOU REALLY WANT TO LEAVE THE GAME?";
             TEXT_LOADING = "PLEASE WAIT...";
@@ -518,6 +519,7 @@ public static class CLang {
             TEXT_SOCIAL = "SOCIAAL";
             TEXT_ADS_FREE = "ADS FREE";
             TEXT_OPTIONS = "OPTIES";
+			TEXT_SURE_BUY = "WIL JE DIT ARTIKEL ECHT KOPEN?";
 			TEXT_OOPS = "OOPS!!!";
 			
             TEXT_GOOGLE = "GOOGLE";

@@ -188,9 +188,9 @@ public static class teldeno_utils {
     /// </summary>
     public static int PixelToDp(this int px)
     {
-        // Subtracts 0.5 and then truncates: 1080 pixels at scale 2 gives 539.5, which becomes 539
-        // dp.
-        return (int)((px / GetScale()) - 0.5f);
+        // Adds 0.5 and then truncates, rounding to the nearest: 1080 pixels at scale 2 gives 540.5,
+        // which becomes 540 dp.
+        return (int)((px / GetScale()) + 0.5f);
     }
 
     /// <summary>
@@ -200,7 +200,7 @@ public static class teldeno_utils {
     /// </summary>
     public static int PixelToDp(this float px)
     {
-        return (int)((px / GetScale()) - 0.5f);
+        return (int)((px / GetScale()) + 0.5f);
     }
     
     
@@ -335,7 +335,8 @@ public static class teldeno_utils {
 
     public static long PlayerPrefsGetLong(string key)
     {
-        string value = PlayerPrefs.GetString(key);
+        // A key never saved reads as the encoding of 0.
+        string value = PlayerPrefs.GetString(key, System.Convert.ToBase64String(System.BitConverter.GetBytes(0L)));
         // Decodes the string written by PlayerPrefsSetLong back into the same eight bytes.
         byte[] decodedBytes = System.Convert.FromBase64String(value);
         long result = System.BitConverter.ToInt64 (decodedBytes, 0);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,10 +15,16 @@ namespace Chess.Tests
             Assert.Equal(7, CLang.s_aLanguages.Length);
             Assert.Equal("english", CLang.s_aLanguages[0]);
             List<string> aTitles = new List<string>();
+            FieldInfo[] aTexts = typeof(CLang).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(string) && !f.IsLiteral).ToArray();
             foreach (string szLang in CLang.s_aLanguages) {
+                foreach (FieldInfo oText in aTexts) {
+                    oText.SetValue(null, null);
+                }
                 CLang.setLanguage(szLang);
                 Assert.Equal(szLang, CMain.s_szLang);
                 aTitles.Add(CLang.TEXT_GAME_MODE);
+                // Every language sets every text.
+                Assert.Empty(aTexts.Where(f => f.GetValue(null) == null).Select(f => szLang + " " + f.Name));
             }
             Assert.Equal(7, aTitles.Distinct().Count());
 
@@ -49,7 +56,7 @@ namespace Chess.Tests
 
             Assert.Equal(30, 10.DpToPixel());
             Assert.Equal(31, 10.3f.DpToPixel());
-            Assert.Equal(359, 1080.PixelToDp());
+            Assert.Equal(360, 1080.PixelToDp());
             Assert.Equal(teldeno_utils.ResolutionType.xhdpi, teldeno_utils.GetResolutionType());
 
             Assert.False(teldeno_utils.PlayerPrefsGetBool("bool"));
@@ -57,6 +64,7 @@ namespace Chess.Tests
             Assert.True(teldeno_utils.PlayerPrefsGetBool("bool"));
             teldeno_utils.PlayerPrefsSetBool("bool", false);
             Assert.False(teldeno_utils.PlayerPrefsGetBool("bool"));
+            Assert.Equal(0, teldeno_utils.PlayerPrefsGetLong("long"));
             foreach (long lValue in new[] { long.MaxValue - 5, -1234567890123L }) {
                 teldeno_utils.PlayerPrefsSetLong("long", lValue);
                 Assert.Equal(lValue, teldeno_utils.PlayerPrefsGetLong("long"));
