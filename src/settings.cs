@@ -26,11 +26,7 @@ public static class settings
 	/// </summary>
 	public const float EDGEBOARD_y = 14f / 5f;
 	public const int FRAMERATE = 60;
-	/// <summary>
-	/// Both operands are int, so the division truncates: 1000 / 60 gives 16, which is then stored
-	/// as 16f rather than 16.67.
-	/// </summary>
-	public const float FPS_TIME = 1000 / FRAMERATE;
+	public const float FPS_TIME = 1000f / FRAMERATE;
 
 	//--------------------------------------
 	// GameFramework settings
@@ -48,7 +44,7 @@ public static class settings
 
 	//game states
 	public const int STATE_LOADING = 0;
-	public const int STATE_HELP = 1;
+	public const int STATE_HELP = 4;
 	public const int STATE_MENU = 1;
 	public const int STATE_MENUMODE = 2;
 	public const int STATE_GAME = 3;
