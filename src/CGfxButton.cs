@@ -15,6 +15,7 @@ public class CGfxButton : MonoBehaviour {
     private Vector3 _iScale;
     private bool _bAnimPulse;
     private float _iTimeElaps;
+    private Material _oMaterial;
 
     public Sprite _oButState0;
     public Sprite _oButState1;
@@ -50,11 +51,16 @@ public class CGfxButton : MonoBehaviour {
     }
 
     public void desaturate(bool bVal) {
-        if (!bVal) {
-            gameObject.transform.GetComponent<SpriteRenderer>().material = new Material(Shader.Find("Sprites/Default"));
-        } else {
-            gameObject.transform.GetComponent<SpriteRenderer>().material = Instantiate(Resources.Load("shaders/saturation", typeof(Material))) as Material;
+        // The material made by the previous call is destroyed, so repeated calls do not pile up.
+        if (_oMaterial != null) {
+            Destroy(_oMaterial);
         }
+        if (!bVal) {
+            _oMaterial = new Material(Shader.Find("Sprites/Default"));
+        } else {
+            _oMaterial = Instantiate(Resources.Load("shaders/saturation", typeof(Material))) as Material;
+        }
+        gameObject.transform.GetComponent<SpriteRenderer>().material = _oMaterial;
     }
 
     public void addEventListener(int iEvent, ActionWithParam cbCompleted, params object[] aParam) {

@@ -90,6 +90,7 @@ public class CMessageBox : MonoBehaviour
         // After the first click, the exit animation runs and then unload destroys the object.
         if (Input.GetMouseButtonDown(0) && _bClickEnabled)
         {
+            _bClickEnabled = false;
             exitScene();
         }
     }

@@ -22,6 +22,7 @@ using UnityEngine;
 		public bool   _bState;
 		public Sprite _oButStateTrue;
         public Sprite _oButStateFalse;
+		private Material _oMaterial;
 
 		/// <summary>
 		/// Scaling on press is always switched on at start, whatever value the inspector holds.
@@ -62,12 +63,16 @@ using UnityEngine;
         }
 		
 		public void enable(bool bVal){
-			
-			if(bVal){
-				gameObject.GetComponent<SpriteRenderer>().material = new Material(Shader.Find("Sprites/Default"));
-			}else{
-				gameObject.GetComponent<SpriteRenderer>().material = Instantiate(Resources.Load("shaders/saturation",typeof(Material))) as Material;
+			// The material made by the previous call is destroyed, so repeated calls do not pile up.
+			if(_oMaterial != null){
+				Destroy(_oMaterial);
 			}
+			if(bVal){
+				_oMaterial = new Material(Shader.Find("Sprites/Default"));
+			}else{
+				_oMaterial = Instantiate(Resources.Load("shaders/saturation",typeof(Material))) as Material;
+			}
+			gameObject.GetComponent<SpriteRenderer>().material = _oMaterial;
 
 			gameObject.GetComponent<BoxCollider2D>().enabled = bVal;
 		}

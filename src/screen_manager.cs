@@ -51,6 +51,7 @@ using System.Collections.Generic;
                 Camera.main.orthographicSize        = fContentHeight;
                                 
                 s_iOffsetX    =   (12.8f - (12.8f * (1/fRatioToApplyOffset)))/2;
+                s_iOffsetY    =   0;
             }else{
                 // The screen is wider than the reference: for 1536 by 2048 (ratio 0.75) the factor
                 // is 0.889, the half-height becomes 8.53, and s_iOffsetY = (19.2 − 17.07) / 2 ≈
@@ -59,6 +60,7 @@ using System.Collections.Generic;
                 Camera.main.orthographicSize        = fContentWidth;   
                 
                 s_iOffsetY    =   (19.2f - (19.2f * fRatioToApplyOffset))/2;
+                s_iOffsetX    =   0;
             }
             fitsElements();
         }
