@@ -51,9 +51,9 @@ public class CConfirmPanel : MonoBehaviour
 		_oExpl.text = CLang.TEXT_MSG_EXIT_FROM_GAME;
         teldeno_utils.setTextProps(_oExpl, "fonts/ARLRDBD", "FFFFFFFF", "000000FF");
         _oNegateBut = _oGeneralPanel.Find("but_negate");
-		_oNegateBut.GetComponent<CGfxButton>().addEventListener(1, _onNegate);
+		_oNegateBut.GetComponent<CGfxButton>().addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onNegate);
 		_oConfirmBut = _oGeneralPanel.Find("but_confirm");
-		_oConfirmBut.GetComponent<CGfxButton>().addEventListener(1, _onConfirm);
+		_oConfirmBut.GetComponent<CGfxButton>().addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onConfirm);
 		_oCbConfirm = null;
 		_oCbNegate = null;
 	}

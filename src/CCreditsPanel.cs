@@ -31,7 +31,7 @@ public class CCreditsPanel : MonoBehaviour
 		_oTitle = _oGeneralPanel.Find("text_title").Find("Text").GetComponent<Text>();teldeno_utils.setTextProps(_oTitle, "fonts/ARLRDBD", "FFFFFFFF", "000000FF");
 		_oExpl = _oGeneralPanel.Find("text_expl").Find("Text").GetComponent<Text>();teldeno_utils.setTextProps(_oExpl, "fonts/ARLRDBD", "FFFFFFFF", "000000FF");
 		_oButExit = _oGeneralPanel.Find("but_exit").GetComponent<CGfxButton>();
-		_oButExit.addEventListener(1, _onExit);
+		_oButExit.addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onExit);
 	}
 
 	public void unload()

@@ -50,12 +50,12 @@ public class CEndPanel : MonoBehaviour
 		teldeno_utils.setTextProps(_oBlackTime, "fonts/ARLRDBD", "FFFFFFFF", "000000FF");
 		Transform transform = _oGeneralPanel.Find("Footer");
 		_oButRestart = transform.Find("but_restart").GetComponent<CGfxButton>();
-		_oButRestart.addEventListener(1, _onRestart);
+		_oButRestart.addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onRestart);
         _oButHome = transform.Find("but_home").GetComponent<CGfxButton>();
-        _oButHome.addEventListener(1, _onExit);
+        _oButHome.addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onExit);
         // The home field is reused for the show button; the home listener stays attached.
         _oButHome = transform.Find("but_show").GetComponent<CGfxButton>();
-        _oButHome.addEventListener(1, _onShow);
+        _oButHome.addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onShow);
     }
 
 	/// <summary>

@@ -40,19 +40,19 @@ public class CMenu : MonoBehaviour
         // Every child name looked up in Start must exist under this object, because Find returns
         // null for a missing child and the next call would then throw.
         _oConfigBut = this.gameObject.transform.Find("config_icon");
-        _oConfigBut.GetComponent<CGfxButton>().addEventListener(1, this._onButConfigRelease, new object[0]);
+        _oConfigBut.GetComponent<CGfxButton>().addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onButConfigRelease);
         screen_manager.anchorElement(_oConfigBut.transform, TextAnchor.UpperRight);
 
         _oPlayBut = this.gameObject.transform.Find("but_play");
-        _oPlayBut.GetComponent<CGfxButton>().addEventListener(1, this._onButPlayRelease, new object[0]);
+        _oPlayBut.GetComponent<CGfxButton>().addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onButPlayRelease);
         _oPlayBut.GetComponent<CGfxButton>().pulseAnimation(); 
 
         _oMoreGames = this.gameObject.transform.Find("moregames_icon");
-        _oMoreGames.GetComponent<CGfxButton>().addEventListener(1, this._onMoreGames, new object[0]);
+        _oMoreGames.GetComponent<CGfxButton>().addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onMoreGames);
         screen_manager.anchorElement(_oMoreGames.transform, TextAnchor.UpperLeft);
 
         _oCreditBut = this.gameObject.transform.Find("credits_icon");
-        _oCreditBut.GetComponent<CGfxButton>().addEventListener(1, this._onCredits, new object[0]);
+        _oCreditBut.GetComponent<CGfxButton>().addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onCredits);
         screen_manager.anchorElement(_oCreditBut.transform, TextAnchor.UpperLeft);
 
         _oCreditsPanel = this.transform.Find("CreditsPanel").gameObject;
@@ -60,7 +60,7 @@ public class CMenu : MonoBehaviour
         _oConfigPanel = this.gameObject.transform.Find("MenuConfigPanel").gameObject;
 
         _oAudioToggle = this.gameObject.transform.Find("toggle_audio");
-        _oAudioToggle.GetComponent<CToggle>().addEventListener(1, this._onAudioToggle, new object[0]);
+        _oAudioToggle.GetComponent<CToggle>().addEventListener(CToggle.ON_MOUSE_RELEASE, _onAudioToggle);
         // Sets the toggle's displayed state from the shared audio flag, so it matches a choice
         // made earlier in the session.
         _oAudioToggle.GetComponent<CToggle>().changeState(CMain.s_bAudioActive);

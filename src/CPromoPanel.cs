@@ -63,7 +63,7 @@ public class CPromoPanel : MonoBehaviour {
 			// returns null.
 			Transform tGfx =  _oGeneralPanel.Find("PieceContainer").Find(aList[i].ToString());
 			tGfx.GetComponent<SpriteRenderer>().sprite = oSpriteUnlit;
-			tGfx.GetComponent<CGfxButton>().addEventListener(1,_onPieceSelected,new object[]{aList[i]});
+			tGfx.GetComponent<CGfxButton>().addEventListener(CGfxButton.ON_MOUSE_RELEASE,_onPieceSelected,aList[i]);
 			
 			// Spreads the buttons evenly across WIDTH_GFX. With 4 items the x positions are -2,
 			// -0.667, 0.667 and 2.
