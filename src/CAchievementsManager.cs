@@ -66,19 +66,19 @@ public class CAchievementsManager : MonoBehaviour {
     private void _checkBeginnerAchievement() {
         // Every difficulty check here requires game type 1; difficulties 0, 1 and 2 map to the
         // beginner, intermediate and hard ids.
-        if (CMain.s_iDifficultyMode == 0 && CMain.s_iGameType == 1) {
+        if (CMain.s_iDifficultyMode == CMain.MODE_EASY && CMain.s_iGameType == settings.MODE_COMPUTER) {
             Social.ReportProgress("beginner_masterchess", 100.0, (bool success) => { });
         }
     }
 
     private void _checkIntermediateAchievement() {
-        if (CMain.s_iDifficultyMode == 1 && CMain.s_iGameType == 1) {
+        if (CMain.s_iDifficultyMode == CMain.MODE_MEDIUM && CMain.s_iGameType == settings.MODE_COMPUTER) {
             Social.ReportProgress("intermediate_masterchess", 100.0, (bool success) => { });
         }
     }
 
     private void _checkAdvancedAchievement() {
-        if (CMain.s_iDifficultyMode == 2 && CMain.s_iGameType == 1) {
+        if (CMain.s_iDifficultyMode == CMain.MODE_HARD && CMain.s_iGameType == settings.MODE_COMPUTER) {
             Social.ReportProgress("hard_masterchess", 100.0, (bool success) => { });
         }
     }
@@ -117,7 +117,7 @@ public class CAchievementsManager : MonoBehaviour {
         // The first argument must be a boxed float, or the cast throws. Example: 540 seconds in
         // game type 1 reports the achievement, but 600 does not.
         float fTime = (float)aParam[0];
-        if (fTime < 600f && CMain.s_iGameType == 1) {
+        if (fTime < 600f && CMain.s_iGameType == settings.MODE_COMPUTER) {
             Social.ReportProgress("fast_masterchess", 100.0, (bool success) => { });
         }
     }

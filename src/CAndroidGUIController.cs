@@ -63,18 +63,18 @@ public class CAndroidGUIController : MonoBehaviour {
             }
 
             // Handling is disabled before the state switch, so later presses are ignored until
-            // enable is called; in state 1 that happens when the player declines.
+            // enable is called; in the menu state that happens when the player declines.
             disable();
 
             switch (CMain.s_oMain.getState()) {
-                case 1:
+                case settings.STATE_MENU:
                     _setPanel();
                     _setExit();
                     break;
-                case 2:
+                case settings.STATE_MENUMODE:
                     CMain.s_oMain.gotoMenu();
                     break;
-                case 3:
+                case settings.STATE_GAME:
                     break;
             }
         }

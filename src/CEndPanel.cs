@@ -76,7 +76,7 @@ public class CEndPanel : MonoBehaviour
 			_oTextExpl.text = CLang.TEXT_WHITE_WINS;
 		} else if (szWinner == "black") {
             // Game type 0 plays the win sound for a black win as well.
-            if (CMain.s_iGameType == 0)
+            if (CMain.s_iGameType == settings.MODE_HUMAN)
             {
                 CSoundManager.s_aSounds["win"].Play();
             }

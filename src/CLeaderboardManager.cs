@@ -23,20 +23,20 @@ public class CLeaderboardManager : MonoBehaviour {
 
     public void sendScore(long iScore) {
         _iScore = iScore;
-        if (CMain.s_iGameType == 1) {
+        if (CMain.s_iGameType == settings.MODE_COMPUTER) {
             _sendToDifficulty();
         }
     }
 
     private void _sendToDifficulty() {
         switch (CMain.s_iDifficultyMode) {
-            case 0:
+            case CMain.MODE_EASY:
                 _sendToChart(_iScore, "LEADERBOARD_ID_BEGINNER", nullFunc);
                 break;
-            case 1:
+            case CMain.MODE_MEDIUM:
                 _sendToChart(_iScore, "LEADERBOARD_ID_INTERMEDIATE", nullFunc);
                 break;
-            case 2:
+            case CMain.MODE_HARD:
                 _sendToChart(_iScore, "LEADERBOARD_ID_ADVANCED", nullFunc);
                 break;
         }

@@ -16,7 +16,7 @@ public class CMain : MonoBehaviour {
 	public static bool s_bAudioActive = true;
 	public static bool s_bPanActive = true;
 	public static bool s_bFirstTimePlay = true;
-    public static int s_iGameType = 1;
+    public static int s_iGameType = settings.MODE_COMPUTER;
     public static int s_iDifficultyMode;
     
     public static string s_szLang = "english";
@@ -51,7 +51,7 @@ public class CMain : MonoBehaviour {
 		}
 		
 		
-		_iState = 0;			
+		_iState = settings.STATE_LOADING;			
 		screen_manager.sizeHandler();
 		
 		_oLoadingScreen = this.transform.Find("LoadingScreen").gameObject;
@@ -73,13 +73,13 @@ public class CMain : MonoBehaviour {
 	/// The scene loads only after the fade-in completes.
 	/// </summary>
 	public void gotoMenu(){
-		_iState = 1;
+		_iState = settings.STATE_MENU;
 		_oLoadingScreen.SetActive(true);
 		_oLoadingScreen.transform.GetComponent<CLoadingScreen>().playAnimation(changeScene, "menu");
 	}
 	
 	public void gotoModeMenu(){
-		_iState = 2;
+		_iState = settings.STATE_MENUMODE;
 		_oLoadingScreen.SetActive(true);
 		_oLoadingScreen.transform.GetComponent<CLoadingScreen>().playAnimation(changeScene, "mode_menu");
 	}
@@ -89,7 +89,7 @@ public class CMain : MonoBehaviour {
 	/// after the load.
 	/// </summary>
 	public void gotoGame(int iType, int iDifficulty){
-		_iState = 3;
+		_iState = settings.STATE_GAME;
 		s_iGameType = iType;
         s_iDifficultyMode = iDifficulty;
 		_oLoadingScreen.SetActive(true);

@@ -85,7 +85,7 @@ public class CMenu : MonoBehaviour
         this._oPreloaderAnim.SetActive(false);
         _enableButton(true);
 
-        CMain.s_oMain.setState(1);
+        CMain.s_oMain.setState(settings.STATE_MENU);
     }
 
     private void _onFinishLoginAccess(bool success)
@@ -102,7 +102,7 @@ public class CMenu : MonoBehaviour
         {
             _oPreloaderAnim.SetActive(false);
             _enableButton(true);
-            CMain.s_oMain.setState(1);
+            CMain.s_oMain.setState(settings.STATE_MENU);
         }
 
 
@@ -118,7 +118,7 @@ public class CMenu : MonoBehaviour
         _oPreloaderAnim.SetActive(false);
         _enableButton(true);
         CMain.s_bFirstTimePlay = false;
-        CMain.s_oMain.setState(1);
+        CMain.s_oMain.setState(settings.STATE_MENU);
 
     }
 

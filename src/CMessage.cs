@@ -35,7 +35,7 @@ public class CMessage : MonoBehaviour
         transform.localPosition = new Vector3(_iStartX, _iStartY, transform.localPosition.z);
         // In game type 0 the black message is turned 180 degrees so that it reads right way up for
         // a player on the far side.
-        if ((szCurPlayer == "black") && (CMain.s_iGameType == 0))
+        if ((szCurPlayer == "black") && (CMain.s_iGameType == settings.MODE_HUMAN))
         {
             transform.localEulerAngles = new Vector3(0, 0, 180);
         }

@@ -95,12 +95,12 @@ public class CModeMenu : MonoBehaviour
     private void _onButHumanRelease(params object[] aParam)
     {
         // Game type 0 is the two-player game on one device, so the difficulty is not used.
-        CMain.s_oMain.gotoGame(0, 0); 
+        CMain.s_oMain.gotoGame(settings.MODE_HUMAN, 0); 
     }
 
     private void _onButComputerRelease(params object[] aParam)
     {
-        CMain.s_oMain.gotoGame(1, _iModeSelected);
+        CMain.s_oMain.gotoGame(settings.MODE_COMPUTER, _iModeSelected);
     }
 
     private void _onAudioToggle(params object[] aParam)

@@ -36,7 +36,7 @@ public class CPromoPanel : MonoBehaviour {
 
 		// The panel is rotated 180° for black only in game type 0, so that the player on the far
 		// side can read it.
-		if(szCurPlayer==CConsts.COLOR_BLACK_STRING && CMain.s_iGameType==0){
+		if(szCurPlayer==CConsts.COLOR_BLACK_STRING && CMain.s_iGameType==settings.MODE_HUMAN){
 			_oGeneralPanel.localEulerAngles = new Vector3(0f,0f,180f);
 		}
 
