@@ -26,21 +26,21 @@ public static class CBoardStateController
 	/// </summary>
 	public static void moveCopiedPiece(CCopiedCell[,] aCopiedBoard, int iStartRow, int iStartCol, int iDestRow, int iDestCol)
 	{
-		CCopiedCell cCopiedCell = aCopiedBoard[iStartRow, iStartCol];
-		CCopiedCell cCopiedCell2 = aCopiedBoard[iDestRow, iDestCol];
-		cCopiedCell2.setCell(cCopiedCell.getColor(), cCopiedCell.getType(), iDestRow, iDestCol, cCopiedCell.getPieceHistory());
-		cCopiedCell.setCell(null, null, iStartRow, iStartCol, new List<PieceHistory>());
+		CCopiedCell oStartCell = aCopiedBoard[iStartRow, iStartCol];
+		CCopiedCell oDestCell = aCopiedBoard[iDestRow, iDestCol];
+		oDestCell.setCell(oStartCell.getColor(), oStartCell.getType(), iDestRow, iDestCol, oStartCell.getPieceHistory());
+		oStartCell.setCell(null, null, iStartRow, iStartCol, new List<PieceHistory>());
 	}
 
 	public static CCopiedCell[,] copyBoard(CCell[,] aBoard)
 	{
-		CCopiedCell[,] array = new CCopiedCell[aBoard.GetLength(0), aBoard.GetLength(1)];
+		CCopiedCell[,] aCopiedBoard = new CCopiedCell[aBoard.GetLength(0), aBoard.GetLength(1)];
 		for (int i = 0; i < aBoard.GetLength(0); i++) {
 			for (int j = 0; j < aBoard.GetLength(1); j++) {
-				array[i, j] = new CCopiedCell(aBoard[i, j]);
+				aCopiedBoard[i, j] = new CCopiedCell(aBoard[i, j]);
 			}
 		}
-		return array;
+		return aCopiedBoard;
 	}
 
 	/// <summary>
@@ -49,19 +49,16 @@ public static class CBoardStateController
 	/// </summary>
 	public static int getState(string szCurPlayer, CCell[,] aBoard)
 	{
-		List<ICell> list = findAllChecks(szCurPlayer, aBoard);
-		if (list.Count != 0) {
-			bool flag = findCheckMate(szCurPlayer, aBoard);
-			if (flag) {
-				return 3;
+		if (findAllChecks(szCurPlayer, aBoard).Count != 0) {
+			if (findCheckMate(szCurPlayer, aBoard)) {
+				return settings.BOARD_STATE_CHECKMATE;
 			}
-			return 1;
+			return settings.BOARD_STATE_CHECK;
 		}
-		bool flag2 = findStaleMate(szCurPlayer, aBoard);
-		if (flag2) {
-			return 0;
+		if (findStaleMate(szCurPlayer, aBoard)) {
+			return settings.BOARD_STATE_STALEMATE;
 		}
-		return -1;
+		return settings.BOARD_STATE_NOCONDITION;
 	}
 
 	/// <summary>
@@ -70,30 +67,27 @@ public static class CBoardStateController
 	/// </summary>
 	public static bool findCheckMate(string szCurPlayer, CCell[,] aBoard)
 	{
-		bool result = false;
-		List<CCell> list = new List<CCell>();
+		List<CCell> aPlayerCells = new List<CCell>();
 		for (int i = 0; i < aBoard.GetLength(0); i++) {
 			for (int j = 0; j < aBoard.GetLength(1); j++) {
 				if (aBoard[i, j].getColor() == szCurPlayer) {
-					list.Add(aBoard[i, j]);
+					aPlayerCells.Add(aBoard[i, j]);
 				}
 			}
 		}
 		// Returns false at the first move that escapes check; if the side has no moves at all the
 		// result is true.
-		for (int k = 0; k < list.Count; k++) {
-			List<LogicPosition> movesList = CMovesController.s_oMovesController.getMovesList(list[k].getLogicPos().row, list[k].getLogicPos().col, aBoard);
-			for (int l = 0; l < movesList.Count; l++) {
-				CCopiedCell[,] array = copyBoard(aBoard);
-				moveCopiedPiece(array, list[k].getLogicPos().row, list[k].getLogicPos().col, movesList[l].row, movesList[l].col);
-				List<ICell> list2 = findAllChecks(szCurPlayer, array);
-				if (list2.Count == 0) {
-					return result;
+		for (int k = 0; k < aPlayerCells.Count; k++) {
+			List<LogicPosition> aMoves = CMovesController.s_oMovesController.getMovesList(aPlayerCells[k].getLogicPos().row, aPlayerCells[k].getLogicPos().col, aBoard);
+			for (int l = 0; l < aMoves.Count; l++) {
+				CCopiedCell[,] aCopiedBoard = copyBoard(aBoard);
+				moveCopiedPiece(aCopiedBoard, aPlayerCells[k].getLogicPos().row, aPlayerCells[k].getLogicPos().col, aMoves[l].row, aMoves[l].col);
+				if (findAllChecks(szCurPlayer, aCopiedBoard).Count == 0) {
+					return false;
 				}
 			}
 		}
-		result = true;
-		return result;
+		return true;
 	}
 
 	/// <summary>
@@ -102,31 +96,31 @@ public static class CBoardStateController
 	/// </summary>
 	public static List<ICell> findAllChecks(string szPlayerColor, ICell[,] aBoard)
 	{
-		string otherOpponent = getOtherOpponent(szPlayerColor);
-		List<ICell> list = new List<ICell>();
+		string szOtherOpponent = getOtherOpponent(szPlayerColor);
+		List<ICell> aOpponentCells = new List<ICell>();
 		for (int i = 0; i < aBoard.GetLength(0); i++) {
 			for (int j = 0; j < aBoard.GetLength(1); j++) {
-				if (aBoard[i, j].getColor() == otherOpponent) {
-					list.Add(aBoard[i, j]);
+				if (aBoard[i, j].getColor() == szOtherOpponent) {
+					aOpponentCells.Add(aBoard[i, j]);
 				}
 			}
 		}
-		List<MovesList> list2 = new List<MovesList>();
-		for (int k = 0; k < list.Count; k++) {
-			LogicPosition logicPos = list[k].getLogicPos();
-			list2.Add(new MovesList(CMovesController.s_oMovesController.getMovesList(logicPos.row, logicPos.col, aBoard), list[k]));
+		List<MovesList> aOpponentMoves = new List<MovesList>();
+		for (int k = 0; k < aOpponentCells.Count; k++) {
+			LogicPosition oLogicPos = aOpponentCells[k].getLogicPos();
+			aOpponentMoves.Add(new MovesList(CMovesController.s_oMovesController.getMovesList(oLogicPos.row, oLogicPos.col, aBoard), aOpponentCells[k]));
 
 		}
-		List<ICell> list3 = new List<ICell>();
-		for (int l = 0; l < list2.Count; l++) {
-			for (int m = 0; m < list2[l].list.Count; m++) {
-				LogicPosition logicPosition = list2[l].list[m];
-				if (aBoard[logicPosition.row, logicPosition.col].getColor() == szPlayerColor && aBoard[logicPosition.row, logicPosition.col].getType() == "king") {
-					list3.Add(list2[l].piece);
+		List<ICell> aChecks = new List<ICell>();
+		for (int l = 0; l < aOpponentMoves.Count; l++) {
+			for (int m = 0; m < aOpponentMoves[l].list.Count; m++) {
+				LogicPosition oTarget = aOpponentMoves[l].list[m];
+				if (aBoard[oTarget.row, oTarget.col].getColor() == szPlayerColor && aBoard[oTarget.row, oTarget.col].getType() == "king") {
+					aChecks.Add(aOpponentMoves[l].piece);
 				}
 			}
 		}
-		return list3;
+		return aChecks;
 	}
 
 	/// <summary>
@@ -135,61 +129,57 @@ public static class CBoardStateController
 	/// </summary>
 	public static bool findStaleMate(string szCurPlayer, CCell[,] aBoard)
 	{
-		bool flag = findCheckMate(szCurPlayer, aBoard);
-		if (!flag) {
-			List<string> list = new List<string>();
-			List<string> list2 = new List<string>();
+		bool bStaleMate = findCheckMate(szCurPlayer, aBoard);
+		if (!bStaleMate) {
+			List<string> aBlackTypes = new List<string>();
+			List<string> aWhiteTypes = new List<string>();
 			for (int i = 0; i < aBoard.GetLength(0); i++) {
 				for (int j = 0; j < aBoard.GetLength(1); j++) {
 					if (aBoard[i, j].getColor() == "white") {
-						list2.Add(aBoard[i, j].getType());
+						aWhiteTypes.Add(aBoard[i, j].getType());
 					}
 					if (aBoard[i, j].getColor() == "black") {
-						list.Add(aBoard[i, j].getType());
+						aBlackTypes.Add(aBoard[i, j].getType());
 					}
 				}
 			}
 			// Only the two kings remain.
-			if (list.Count == 1 && list2.Count == 1) {
-				flag = true;
-				return flag;
+			if (aBlackTypes.Count == 1 && aWhiteTypes.Count == 1) {
+				return true;
 			}
 			// King against king and one extra piece. IndexOf gives -1 when absent, and -1 & x
 			// keeps the sign of x only when both are non-negative.
-			if ((list.Count == 1 && list2.Count == 2) || (list.Count == 2 && list2.Count == 1)) {
-				int num = list2.IndexOf("bishop") & list.IndexOf("bishop");
-				int num2 = list2.IndexOf("knight") & list.IndexOf("knight");
-				if (num >= 0 || num2 >= 0) {
-					flag = true;
-					return flag;
+			if ((aBlackTypes.Count == 1 && aWhiteTypes.Count == 2) || (aBlackTypes.Count == 2 && aWhiteTypes.Count == 1)) {
+				int iBishop = aWhiteTypes.IndexOf("bishop") & aBlackTypes.IndexOf("bishop");
+				int iKnight = aWhiteTypes.IndexOf("knight") & aBlackTypes.IndexOf("knight");
+				if (iBishop >= 0 || iKnight >= 0) {
+					return true;
 				}
 			}
-			if (list.Count == 2 && list2.Count == 2) {
+			if (aBlackTypes.Count == 2 && aWhiteTypes.Count == 2) {
 				// With | the result is -1 only when neither side has a bishop.
-				int num3 = list2.IndexOf("bishop") | list.IndexOf("bishop");
-				if (num3 >= 0) {
-					List<int> list3 = new List<int>();
+				int iBishop = aWhiteTypes.IndexOf("bishop") | aBlackTypes.IndexOf("bishop");
+				if (iBishop >= 0) {
+					List<int> aBishopColors = new List<int>();
 					for (int k = 0; k < aBoard.GetLength(0); k++) {
 						for (int l = 0; l < aBoard.GetLength(1); l++) {
 							if (aBoard[k, l].getType() == "bishop") {
 							 	// Square colour of each bishop: for example row 2, col 5 gives 1,
 							 	// row 3, col 3 gives 0. Equal colours mean the pair cannot mate.
-							 	int item = (k + l) % 2;
-								list3.Add(item);
+								aBishopColors.Add((k + l) % 2);
 							}
 						}
 					}
-					if (list3[0] == list3[1]) {
-						flag = true;
-						return flag;
+					if (aBishopColors[0] == aBishopColors[1]) {
+						return true;
 					}
 				}
 			}
 		}
-		if (_iTurnStallCount == 50) {
-			flag = true;
+		if (_iTurnStallCount == settings.DRAW_COUNTER) {
+			bStaleMate = true;
 		}
-		return flag;
+		return bStaleMate;
 	}
 
 	public static void increaseStallCount()
@@ -225,33 +215,32 @@ public static class CBoardStateController
 	/// </summary>
 	public static int getSpecialMoves(int iSourceRow, int iSourceCol, int iDestRow, int iDestCol, ICell[,] aBoard)
 	{
-		string type = aBoard[iSourceRow, iSourceCol].getType();
-		if (type == "king") {
-			int num = iSourceCol - iDestCol;
-			if (num == -2) {
-				return 0;
+		string szType = aBoard[iSourceRow, iSourceCol].getType();
+		if (szType == "king") {
+			int iColShift = iSourceCol - iDestCol;
+			if (iColShift == -2) {
+				return settings.BOARD_SPECIAL_CASTLING_RIGHT;
 			}
-			if (num == 2) {
-				return 1;
+			if (iColShift == 2) {
+				return settings.BOARD_SPECIAL_CASTLING_LEFT;
 			}
-		} else if (type == "pawn" && iSourceCol != iDestCol && aBoard[iDestRow, iDestCol].getType() == null) {
-			return 2;
+		} else if (szType == "pawn" && iSourceCol != iDestCol && aBoard[iDestRow, iDestCol].getType() == null) {
+			return settings.BOARD_SPECIAL_ENPASSANT;
 		}
-		return -1;
+		return settings.BOARD_SPECIAL_NULL;
 	}
 
 	/// <summary>
-	/// Fast variant on raw cells: colour is an int and type 5 is the king, matching
+	/// Fast variant on raw cells: colour and type are the int codes of CCell.getColorInt and
 	/// CCell.getTypeInt.
 	/// </summary>
-	public static bool isInCheck(int szPlayerColor, CellRawInfo[,] aBoard, List<LogicPosition> aOpponentPieces)
+	public static bool isInCheck(int iPlayerColor, CellRawInfo[,] aBoard, List<LogicPosition> aOpponentPieces)
 	{
-		List<LogicPosition> list = new List<LogicPosition>();
 		for (int i = 0; i < aOpponentPieces.Count; i++) {
-			list = CMovesControllerFaster.s_oMovesControllerFaster.getMovesList(aOpponentPieces[i].row, aOpponentPieces[i].col, aBoard);
-			for (int j = 0; j < list.Count; j++) {
-				LogicPosition logicPosition = list[j];
-				if (aBoard[logicPosition.row, logicPosition.col].color == szPlayerColor && aBoard[logicPosition.row, logicPosition.col].type == 5) {
+			List<LogicPosition> aMoves = CMovesControllerFaster.s_oMovesControllerFaster.getMovesList(aOpponentPieces[i].row, aOpponentPieces[i].col, aBoard);
+			for (int j = 0; j < aMoves.Count; j++) {
+				LogicPosition oTarget = aMoves[j];
+				if (aBoard[oTarget.row, oTarget.col].color == iPlayerColor && aBoard[oTarget.row, oTarget.col].type == PIECE_TYPE.PIECE_KING) {
 					return true;
 				}
 			}

@@ -24,8 +24,8 @@ public class CCell : MonoBehaviour, ICell
 	private void Start()
 	{
 		_oClickArea = GetComponent<BoxCollider2D>();
-		// Slightly larger than one unit so neighbouring cells leave no gaps between click areas.
-		_oClickArea.size = new Vector2(1.01875f, 1.01875f);
+		// One cell length a side, so neighbouring cells leave no gaps between click areas.
+		_oClickArea.size = new Vector2(settings.CELL_LENGTH, settings.CELL_LENGTH);
 		_oThreat = base.transform.Find("threat").gameObject;
 		_oHighlight = base.transform.Find("highlight").gameObject;
 	}
@@ -65,19 +65,19 @@ public class CCell : MonoBehaviour, ICell
 	/// </summary>
 	public void changePiece(string szColor, string szType)
 	{
-		List<PieceHistory> history = _oPiece.getHistory();
+		List<PieceHistory> aHistory = _oPiece.getHistory();
 		_oPiece.unload();
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("prefab/Piece", typeof(GameObject)) as GameObject);
-		_oPiece = gameObject.GetComponent<CPiece>();
+		GameObject oPiece = UnityEngine.Object.Instantiate(Resources.Load("prefab/Piece", typeof(GameObject)) as GameObject);
+		_oPiece = oPiece.GetComponent<CPiece>();
 		_oPiece.init(_oSpacePos, szColor, szType, _oPiecesContainer);
-		_oPiece.setHistory(history);
+		_oPiece.setHistory(aHistory);
 		_oPiece.setNewMoveInHistory(CGame.s_oGame.getNewHistoryID(), _oLogicPos, szType);
 	}
 
 	public void createPiece(int iId, string szColor, string szType)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("prefab/Piece", typeof(GameObject)) as GameObject);
-		_oPiece = gameObject.GetComponent<CPiece>();
+		GameObject oPiece = UnityEngine.Object.Instantiate(Resources.Load("prefab/Piece", typeof(GameObject)) as GameObject);
+		_oPiece = oPiece.GetComponent<CPiece>();
 		_oPiece.init(_oSpacePos, szColor, szType, _oPiecesContainer);
 		_oPiece.setNewMoveInHistory(iId, _oLogicPos, szType);
 	}
@@ -109,33 +109,24 @@ public class CCell : MonoBehaviour, ICell
 	public int getTypeInt()
 	{
 		if (_oPiece != null) {
-			int result;
 			switch (_oPiece.getType()) {
 				case "pawn":
-					result = 0;
-					break;
+					return CConsts.TYPE_PAWN;
 				case "rook":
-					result = 1;
-					break;
+					return CConsts.TYPE_ROOK;
 				case "knight":
-					result = 2;
-					break;
+					return CConsts.TYPE_KNIGHT;
 				case "bishop":
-					result = 3;
-					break;
+					return CConsts.TYPE_BISHOP;
 				case "queen":
-					result = 4;
-					break;
+					return CConsts.TYPE_QUEEN;
 				case "king":
-					result = 5;
-					break;
+					return CConsts.TYPE_KING;
 				default:
-					result = -1;
-					break;
+					return PIECE_TYPE.PIECE_EMPTY;
 			}
-			return result;
 		}
-		return -1;
+		return PIECE_TYPE.PIECE_EMPTY;
 	}
 
 	/// <summary>
@@ -144,15 +135,12 @@ public class CCell : MonoBehaviour, ICell
 	public int getColorInt()
 	{
 		if (_oPiece != null) {
-			int result;
 			if (_oPiece.getColor() == "white") {
-				result = 0;
-			} else {
-				result = 1;
+				return CConsts.COLOR_WHITE;
 			}
-			return result;
+			return CConsts.COLOR_BLACK;
 		}
-		return -1;
+		return CELL_COLOR.CELL_COLOR_NONE;
 	}
 
 	public List<PieceHistory> getPieceHistory()
