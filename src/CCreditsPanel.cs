@@ -53,8 +53,7 @@ public class CCreditsPanel : MonoBehaviour
 		// Blocks input while the panel slides out; unload runs when the motion ends.
 		_oBlockPanel.SetActive(true);
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0.7f, "to", 0f, "time", 0.5f, "onupdate", "_fadeUpdate"));
-		Vector3 vector = new Vector3(_oGeneralPanel.localPosition.x, -6f, _oGeneralPanel.localPosition.z);
-		iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", vector.y, "time", 0.5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", base.gameObject));
+		iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", -6f, "time", 0.5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", base.gameObject));
 	}
 
 	private void _fadeUpdate(float iValue)

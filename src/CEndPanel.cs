@@ -48,14 +48,13 @@ public class CEndPanel : MonoBehaviour
 		teldeno_utils.setTextProps(_oWhiteTime, "fonts/ARLRDBD", "FFFFFFFF", "000000FF");
 		_oBlackTime = _oGeneralPanel.Find("Content").Find("Black").Find("text").Find("Text").GetComponent<Text>();
 		teldeno_utils.setTextProps(_oBlackTime, "fonts/ARLRDBD", "FFFFFFFF", "000000FF");
-		Transform transform = _oGeneralPanel.Find("Footer");
-		_oButRestart = transform.Find("but_restart").GetComponent<CGfxButton>();
+		Transform oFooter = _oGeneralPanel.Find("Footer");
+		_oButRestart = oFooter.Find("but_restart").GetComponent<CGfxButton>();
 		_oButRestart.addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onRestart);
-        _oButHome = transform.Find("but_home").GetComponent<CGfxButton>();
+        _oButHome = oFooter.Find("but_home").GetComponent<CGfxButton>();
         _oButHome.addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onExit);
-        // The home field is reused for the show button; the home listener stays attached.
-        _oButHome = transform.Find("but_show").GetComponent<CGfxButton>();
-        _oButHome.addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onShow);
+        _oButShow = oFooter.Find("but_show").GetComponent<CGfxButton>();
+        _oButShow.addEventListener(CGfxButton.ON_MOUSE_RELEASE, _onShow);
     }
 
 	/// <summary>
@@ -66,10 +65,8 @@ public class CEndPanel : MonoBehaviour
 	{
 		startScene();
 		CInterface.s_oInterface.setInfoVisible(false);
-		float num = Mathf.Floor(_iWhiteTime * 1000f);
-		_oWhiteTime.text = teldeno_utils.formatTime(num);
-		num = Mathf.Floor(_iBlackTime * 1000f);
-		_oBlackTime.text = teldeno_utils.formatTime(num);
+		_oWhiteTime.text = teldeno_utils.formatTime(Mathf.Floor(_iWhiteTime * 1000f));
+		_oBlackTime.text = teldeno_utils.formatTime(Mathf.Floor(_iBlackTime * 1000f));
 		if (szWinner == "white") {
 			CSoundManager.s_aSounds["win"].Play();
 			_oTextTitle.text = CLang.TEXT_CHECKMATE;
@@ -111,8 +108,7 @@ public class CEndPanel : MonoBehaviour
 	{
 		_oBlockPanel.SetActive(true);
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0.7f, "to", 0f, "time", 0.5f, "onupdate", "_fadeUpdate"));
-		Vector3 vector = new Vector3(_oGeneralPanel.localPosition.x, -6f, _oGeneralPanel.localPosition.z);
-		iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", vector.y, "time", 0.5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", base.gameObject));
+		iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", -6f, "time", 0.5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", base.gameObject));
 	}
 
 	/// <summary>

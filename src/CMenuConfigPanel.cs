@@ -117,8 +117,7 @@ public class CMenuConfigPanel : MonoBehaviour
         // object rather than destroying it.
         _oBlockPanel.SetActive(true);
         iTween.ValueTo(gameObject, iTween.Hash("from", 0.7f, "to", 0.0f, "time", 0.5f, "onupdate", "_fadeUpdate"));
-        Vector3 pPos = new Vector3(_oGeneralPanel.localPosition.x, -6.0f, _oGeneralPanel.localPosition.z);
-        iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", pPos.y, "time", 0.5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", gameObject));
+        iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", -6.0f, "time", 0.5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", gameObject));
     }
 
     /// <summary>

@@ -61,7 +61,7 @@ public class CPromoPanel : MonoBehaviour {
 			
 			// Child names under PieceContainer must match the type strings exactly, otherwise Find
 			// returns null.
-			Transform tGfx =  _oGeneralPanel.Find("PieceContainer").Find(aList[i].ToString());
+			Transform tGfx =  _oGeneralPanel.Find("PieceContainer").Find(aList[i]);
 			tGfx.GetComponent<SpriteRenderer>().sprite = oSpriteUnlit;
 			tGfx.GetComponent<CGfxButton>().addEventListener(CGfxButton.ON_MOUSE_RELEASE,_onPieceSelected,aList[i]);
 			
@@ -99,10 +99,9 @@ public class CPromoPanel : MonoBehaviour {
 		_oBlockPanel.SetActive(true);
 		iTween.ValueTo(gameObject, iTween.Hash("from",0.7f,"to",0f,"time",0.5f,"onupdate","_fadeUpdate"));
 		
-		Vector3 oNewPos = new Vector3(_oGeneralPanel.localPosition.x,-6f,_oGeneralPanel.localPosition.z);
 		// unload runs only when the slide-out finishes. The block panel swallows input until then,
 		// which prevents a second choice.
-		iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y",oNewPos.y,"time",0.5f,"islocal",true,"easetype","easeInBack","oncomplete","unload","oncompletetarget",gameObject));
+		iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y",-6f,"time",0.5f,"islocal",true,"easetype","easeInBack","oncomplete","unload","oncompletetarget",gameObject));
 	}
 	
 	public void returnScene(){
