@@ -100,8 +100,8 @@ public class CAI: ThreadedJob
 
             // Random choice among ties keeps the opponent from always playing the same reply.
             System.Random r = new System.Random();
-            int szRandIndex = r.Next(0, oBestRatNodes.Count);
-            AIDecisionNodeInfo myNode = oBestRatNodes[szRandIndex];
+            int iRandIndex = r.Next(0, oBestRatNodes.Count);
+            AIDecisionNodeInfo myNode = oBestRatNodes[iRandIndex];
             oRetMove = myNode.moves;
         }
         else
@@ -207,17 +207,17 @@ public class CAI: ThreadedJob
     /// Lists moves for the given colour together with the opponent's piece positions, which the
     /// check test afterwards uses.
     /// </summary>
-    private AllMoves _findAllMoves(int szEvalPlayerColor)
+    private AllMoves _findAllMoves(int iEvalPlayerColor)
     {
         List<MoveDescription> lCurPossibleMoves = new List<MoveDescription>();
         List<LogicPosition> lOpponentPosList = new List<LogicPosition>();
-        for(int iRow = 0; iRow < 8; iRow++)
+        for(int iRow = 0; iRow < BOARD.BOARD_ROWS; iRow++)
         {
-            for(int iCol = 0; iCol < 8; iCol++)
+            for(int iCol = 0; iCol < BOARD.BOARD_COLS; iCol++)
             {
                 if(_aCurBoard[iRow,iCol].type != PIECE_TYPE.PIECE_EMPTY)
                 {
-                    if(_aCurBoard[iRow,iCol].color == szEvalPlayerColor)
+                    if(_aCurBoard[iRow,iCol].color == iEvalPlayerColor)
                     {
                         List<LogicPosition> lPossibleMoves = CMovesControllerFaster.s_oMovesControllerFaster.getMovesList(iRow, iCol, _aCurBoard);
                         
@@ -302,9 +302,9 @@ public class CAI: ThreadedJob
         {
             return _evaluateBoard();
         }
-        // With no legal moves, -99999 comes back, so a position with no moves scores as a loss for
+        // With no legal moves, -INFINITE comes back, so a position with no moves scores as a loss for
         // black.
-        int iBestScore = -99999;
+        int iBestScore = -settings.INFINITE;
         AllMoves allmoves = _findAllMoves(CELL_COLOR.CELL_COLOR_BLACK);
         List<MoveDescription> lCurMoves = allmoves.moves; 
         List<LogicPosition> lOpponentlist = allmoves.opponentposlist; 
@@ -338,7 +338,7 @@ public class CAI: ThreadedJob
         return iBestScore;
     }
     /// <summary>
-    /// White's turn in the minimax, minimising the score; with no legal moves 99999 is returned.
+    /// White's turn in the minimax, minimising the score; with no legal moves INFINITE is returned.
     /// </summary>
     private int _mini(int depth)
     {
@@ -346,7 +346,7 @@ public class CAI: ThreadedJob
         {
             return _evaluateBoard();
         }
-        int iBestScore = 99999;
+        int iBestScore = settings.INFINITE;
         AllMoves allmoves = _findAllMoves(CELL_COLOR.CELL_COLOR_WHITE);
         List<MoveDescription> lCurMoves = allmoves.moves; 
         List<LogicPosition> lOpponentlist = allmoves.opponentposlist;

@@ -50,12 +50,12 @@ public class CMovesController {
     }
 
     /// <summary>
-    /// Returns null when the step in iDir would leave the board. Callers test for null to detect an
+    /// Returns null when the step in szDir would leave the board. Callers test for null to detect an
     /// edge. Row 0 is the top, so DIR_TOP lowers the row index by one.
     /// </summary>
-    private LogicPosition _setNeighbor(int r, int c, string iDir) {
+    private LogicPosition _setNeighbor(int r, int c, string szDir) {
         LogicPosition aNeighborPosition = null;
-        switch(iDir) {
+        switch(szDir) {
             case DIR_TOPRIGHT : 
                 if (r > 0 && c < _iCol - 1) {
                     aNeighborPosition = new LogicPosition(r - 1, c + 1); 
@@ -403,9 +403,9 @@ public class CMovesController {
             bool canHAddOO = true;
             // Kingside castling needs the column-7 piece to have one history entry and columns 5
             // and 6 to be empty. Its target is column 6.
-            List<PieceHistory> aRKingHist = aBoard[iRow, 7].getPieceHistory();
+            List<PieceHistory> aRKingHist = aBoard[iRow, CConsts.COL_H].getPieceHistory();
             if (aRKingHist.Count == 1) {
-                if (aBoard[iRow, 6].getColor() != null) {
+                if (aBoard[iRow, CConsts.COL_G].getColor() != null) {
                     canHAddOO = false;
                 } else if (aBoard[iRow, 5].getColor() != null) {
                     canHAddOO = false;
@@ -414,24 +414,24 @@ public class CMovesController {
                 canHAddOO = false;
             }
             if (canHAddOO) {
-                aYesMans.Add(new LogicPosition(iRow, 6));
+                aYesMans.Add(new LogicPosition(iRow, CConsts.COL_G));
             }
             bool canHAddOOO = true;
             // Queenside castling needs columns 1, 2 and 3 to be empty. The king lands on column 2.
-            List<PieceHistory> aLKingHist = aBoard[iRow, 0].getPieceHistory();
+            List<PieceHistory> aLKingHist = aBoard[iRow, CConsts.COL_A].getPieceHistory();
             if (aLKingHist.Count == 1) {
-                if (aBoard[iRow, 1].getColor() != null) {
+                if (aBoard[iRow, CConsts.COL_B].getColor() != null) {
                     canHAddOOO = false;
-                } else if (aBoard[iRow, 2].getColor() != null) {
+                } else if (aBoard[iRow, CConsts.COL_C].getColor() != null) {
                     canHAddOOO = false;
-                } else if (aBoard[iRow, 3].getColor() != null) {
+                } else if (aBoard[iRow, CConsts.COL_D].getColor() != null) {
                     canHAddOOO = false;
                 }
             } else {
                 canHAddOOO = false;
             }
             if (canHAddOOO) {
-                aYesMans.Add(new LogicPosition(iRow, 2));
+                aYesMans.Add(new LogicPosition(iRow, CConsts.COL_C));
             }
         }
         string szMyColor = aBoard[iRow, iCol].getColor();
@@ -491,10 +491,10 @@ public class CMovesController {
 
 public class RadiusMap {
     private int iRadius;
-    private string iDirection = string.Empty;
+    private string szDirection = string.Empty;
 
-    public RadiusMap(int iRadius, string iDirection) {
+    public RadiusMap(int iRadius, string szDirection) {
         this.iRadius = iRadius;
-        this.iDirection = iDirection;
+        this.szDirection = szDirection;
     }
 }

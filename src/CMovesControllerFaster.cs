@@ -70,10 +70,10 @@ public class CMovesControllerFaster{
     /// Returns null where the step crosses an edge. For example, (0,7) gets null for DIR_TOPRIGHT,
     /// DIR_TOP and DIR_RIGHT.
     /// </summary>
-    private LogicPosition _setNeighbor(int r, int c,string iDir){
+    private LogicPosition _setNeighbor(int r, int c,string szDir){
         LogicPosition oLogicPosition = null;
 
-        switch(iDir){
+        switch(szDir){
             case DIR_TOPRIGHT:
                 if( r>0 && c<_iCol-1 ){
                     oLogicPosition = new LogicPosition(r-1,c+1);
@@ -127,7 +127,7 @@ public class CMovesControllerFaster{
     }
 
     private LogicPosition _getNeighborByDir(int iRow, int iCol, string szDir){
-        return (LogicPosition)_aMatrixMap[iRow,iCol][szDir];
+        return _aMatrixMap[iRow,iCol][szDir];
     }
 
     private List<LogicPosition> _getAllNeighbor(int iRow, int iCol){
@@ -202,8 +202,8 @@ public class CMovesControllerFaster{
     private List<LogicPosition> _getStraightRowByRadius(int iRow, int iCol, int iRadius){
         List<LogicPosition> aList = new List<LogicPosition>();
 
-        _findInDirection(iRow,iCol,DIR_LEFT,aList,iRadius,-1,null);
-        _findInDirection(iRow,iCol,DIR_RIGHT,aList,iRadius,-1,null);
+        _findInDirection(iRow,iCol,DIR_LEFT,aList,iRadius,CELL_COLOR.CELL_COLOR_NONE,null);
+        _findInDirection(iRow,iCol,DIR_RIGHT,aList,iRadius,CELL_COLOR.CELL_COLOR_NONE,null);
 
         return aList;
     }
@@ -211,17 +211,17 @@ public class CMovesControllerFaster{
     private List<LogicPosition> _getStraightColByRadius(int iRow, int iCol, int iRadius){
         List<LogicPosition> aList = new List<LogicPosition>();
 
-        _findInDirection(iRow,iCol,DIR_TOP,aList,iRadius,-1,null);
-        _findInDirection(iRow,iCol,DIR_BOT,aList,iRadius,-1,null);
+        _findInDirection(iRow,iCol,DIR_TOP,aList,iRadius,CELL_COLOR.CELL_COLOR_NONE,null);
+        _findInDirection(iRow,iCol,DIR_BOT,aList,iRadius,CELL_COLOR.CELL_COLOR_NONE,null);
         return aList;
     }
 
     /// <summary>
     /// Walks one step at a time up to iRadius cells. It stops before a same-coloured piece,
     /// includes the first enemy piece and stops there, and continues through empty cells (colour
-    /// -1). With szColor == -1 the board is never read, so aBoard may be null.
+    /// -1). With iColor == -1 the board is never read, so aBoard may be null.
     /// </summary>
-    private void _findInDirection(int iRow, int iCol, string szDir, List<LogicPosition> aList, int iRadius, int szColor,CellRawInfo[,] aBoard){
+    private void _findInDirection(int iRow, int iCol, string szDir, List<LogicPosition> aList, int iRadius, int iColor,CellRawInfo[,] aBoard){
         // The radius is decremented before the test, so a radius of 1 yields at most one cell and
         // a radius of 0 yields none.
         iRadius--;
@@ -229,17 +229,17 @@ public class CMovesControllerFaster{
         {
             int iR = _aMatrixMap[iRow,iCol][szDir].row;
             int iC = _aMatrixMap[iRow,iCol][szDir].col;
-            if(szColor!=-1)
+            if(iColor!=CELL_COLOR.CELL_COLOR_NONE)
             {                
                 int iCColor = aBoard[iR,iC].color;
-                if(iCColor==szColor)
+                if(iCColor==iColor)
                 {
                     return;
                 }
-                else if(iCColor==-1)
+                else if(iCColor==CELL_COLOR.CELL_COLOR_NONE)
                 {
                     aList.Add(new LogicPosition(iR,iC));
-                    _findInDirection(iR,iC,szDir,aList,iRadius,szColor,aBoard);
+                    _findInDirection(iR,iC,szDir,aList,iRadius,iColor,aBoard);
                 }
                 else
                 {
@@ -249,7 +249,7 @@ public class CMovesControllerFaster{
             }
             else{
                 aList.Add(new LogicPosition(iR,iC));
-                _findInDirection(iR,iC,szDir,aList,iRadius,szColor,aBoard);
+                _findInDirection(iR,iC,szDir,aList,iRadius,iColor,aBoard);
             }
         }
     }
@@ -382,7 +382,7 @@ public class CMovesControllerFaster{
         for(int i=aPosList.Count-1; i>=0; i--){
             // Same-coloured cells never reach this list because _findInDirection already stops
             // before them, so only enemy-occupied cells are removed here.
-            if(aBoard[aPosList[i].row,aPosList[i].col].color!=-1
+            if(aBoard[aPosList[i].row,aPosList[i].col].color!=CELL_COLOR.CELL_COLOR_NONE
                 && aBoard[aPosList[i].row,aPosList[i].col].color!=iColor){
                     aPosList.RemoveAt(i);
                     continue;
@@ -488,8 +488,8 @@ public class CMovesControllerFaster{
             if(aHistoryH.Count==1){
                 // Kingside castling needs columns 5 and 6 empty. The resulting king target is
                 // COL_G.
-                if(aBoard[iRow,6].color!=-1){bCanCasleH = false;}
-                if(aBoard[iRow,5].color!=-1){bCanCasleH = false;}
+                if(aBoard[iRow,CConsts.COL_G].color!=CELL_COLOR.CELL_COLOR_NONE){bCanCasleH = false;}
+                if(aBoard[iRow,5].color!=CELL_COLOR.CELL_COLOR_NONE){bCanCasleH = false;}
             }else{
                 bCanCasleH = false;
             }
@@ -500,9 +500,9 @@ public class CMovesControllerFaster{
             List<PieceHistory> aHistoryA = aBoard[iRow,CConsts.COL_A].history;
             if(aHistoryA.Count==1){
                 // Queenside castling needs B, C and D empty, and the king lands on COL_C.
-                if(aBoard[iRow,CConsts.COL_B].color!=-1){bCanCasleA = false;}
-                if(aBoard[iRow,CConsts.COL_C].color!=-1){bCanCasleA = false;}
-                if(aBoard[iRow,CConsts.COL_D].color!=-1){bCanCasleA = false;}
+                if(aBoard[iRow,CConsts.COL_B].color!=CELL_COLOR.CELL_COLOR_NONE){bCanCasleA = false;}
+                if(aBoard[iRow,CConsts.COL_C].color!=CELL_COLOR.CELL_COLOR_NONE){bCanCasleA = false;}
+                if(aBoard[iRow,CConsts.COL_D].color!=CELL_COLOR.CELL_COLOR_NONE){bCanCasleA = false;}
             }else{
                 bCanCasleA = false;
             }
@@ -532,9 +532,9 @@ public class CMovesControllerFaster{
     /// plus one move. That move's id must also be the game's newest, so the double step was the
     /// last move. A single one-step advance is not distinguished from a double step.
     /// </summary>
-    private List<LogicPosition> _getEnPassant(int szColor, int iRow, int iCol, CellRawInfo[,] aBoard){
+    private List<LogicPosition> _getEnPassant(int iColor, int iRow, int iCol, CellRawInfo[,] aBoard){
         List<LogicPosition> aList = new List<LogicPosition>();
-        int iOtherColor = _getOtherOpponentColor(szColor);
+        int iOtherColor = _getOtherOpponentColor(iColor);
 
         LogicPosition oNeighbor = _getNeighborByDir(iRow,iCol,DIR_RIGHT);
         if(oNeighbor!=null){
@@ -542,7 +542,7 @@ public class CMovesControllerFaster{
             if(tNeighbor.color==iOtherColor && tNeighbor.type==CConsts.TYPE_PAWN){
                 List<PieceHistory> aHistoryRight = tNeighbor.history;
                 if(aHistoryRight.Count==2 && aHistoryRight[1].id==CGame.s_oGame.getHistoryID()){
-                    if(szColor==CConsts.COLOR_WHITE){
+                    if(iColor==CConsts.COLOR_WHITE){
                         aList.Add(_getNeighborByDir(iRow,iCol,DIR_TOPRIGHT));
                     }else{
                         aList.Add(_getNeighborByDir(iRow,iCol,DIR_BOTRIGHT));
@@ -557,7 +557,7 @@ public class CMovesControllerFaster{
             if(tNeighbor.color==iOtherColor && tNeighbor.type==CConsts.TYPE_PAWN){
                 List<PieceHistory> aHistoryLeft = tNeighbor.history;
                 if(aHistoryLeft.Count==2 && aHistoryLeft[1].id==CGame.s_oGame.getHistoryID()){
-                    if(szColor==CConsts.COLOR_WHITE){
+                    if(iColor==CConsts.COLOR_WHITE){
                         aList.Add(_getNeighborByDir(iRow,iCol,DIR_TOPLEFT));
                     }else{
                         aList.Add(_getNeighborByDir(iRow,iCol,DIR_BOTLEFT));
@@ -573,8 +573,8 @@ public class CMovesControllerFaster{
     /// <summary>
     /// Any value other than white is treated as black, including -1.
     /// </summary>
-    private int _getOtherOpponentColor(int szColor){
-        if(szColor==CConsts.COLOR_WHITE){
+    private int _getOtherOpponentColor(int iColor){
+        if(iColor==CConsts.COLOR_WHITE){
             return CConsts.COLOR_BLACK;
         }else{
             return CConsts.COLOR_WHITE;
