@@ -67,14 +67,14 @@ public class BearAds_Setting : MonoBehaviour {
 
     private void RequestInterstitial() {
 #if UNITY_IOS
-        string AppId = Instance._PopUp_iOS;
+        string adUnitId = Instance._PopUp_iOS;
 #else
-        string AppId = Instance._PopUp_Android;
+        string adUnitId = Instance._PopUp_Android;
 #endif
         if (interstitial != null) {
             interstitial.Destroy();
         }
-        interstitial = new InterstitialAd(AppId);
+        interstitial = new InterstitialAd(adUnitId);
 
         // Reloading on close keeps an ad ready for the next request.
         interstitial.OnAdClosed += HandleEventHandler;

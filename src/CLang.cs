@@ -102,7 +102,7 @@ public static class CLang {
             
             // szLangTmp is already lowercase here, so ToLower keeps the stored name identical to
             // the constants.
-            string szLanguageTmp = szLangTmp.ToString().ToLower();
+            string szLanguageTmp = szLangTmp.ToLower();
 			// Writes the chosen name back into CMain. On the first run this replaces the raw
 			// device string that CMain set just before calling in.
 			CMain.s_szLang = szLanguageTmp;

@@ -47,7 +47,7 @@ public class CLeaderboardManager : MonoBehaviour {
 
         // The local user id is read before the load, and the callback reports only if the returned
         // local score belongs to that id; with no local score yet, the previous score counts as 0.
-        string[] id = new string[] { Social.localUser.id };
+        string szUserID = Social.localUser.id;
 
         ILeaderboard leaderboard = Social.CreateLeaderboard();
         leaderboard.id = szChartName;
@@ -57,7 +57,7 @@ public class CLeaderboardManager : MonoBehaviour {
 
         leaderboard.LoadScores((bool result) => {
             Debug.Log("LEADERRESULT:" + result);
-            if (leaderboard.localUserScore == null || leaderboard.localUserScore.userID == id[0]) {
+            if (leaderboard.localUserScore == null || leaderboard.localUserScore.userID == szUserID) {
                 long iPrevScore = leaderboard.localUserScore == null ? 0 : leaderboard.localUserScore.value;
                 // Example: a stored 1200 plus a new 300 is reported as 1500.
                 long iScoreToUpdate = iScore + iPrevScore;

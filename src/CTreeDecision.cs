@@ -37,7 +37,7 @@ public class CTreeDecision {
     }
 
     public List<AIDecisionNodeInfo> getNode(int iRate, int iDepth) {
-        System.Collections.Generic.List<AIDecisionNodeInfo> aNodeInfo = new System.Collections.Generic.List<AIDecisionNodeInfo>();
+        List<AIDecisionNodeInfo> aNodeInfo = new List<AIDecisionNodeInfo>();
         
         for (int i = 0; i < _oTree[iDepth].Count; i++) {         
             if (_oTree[iDepth][i].rating == iRate) {
