@@ -95,7 +95,7 @@ public class CAdMob : IAdsProvider
             // Example: a 32 dp banner that is 64 pixels on a 1280 pixel wide screen gives 64 /
             // 1280 * 12.8 = 0.64.
             float fPixelConversion = fBoxHeight / Screen.width;
-            fBoxHeight = 12.8f * fPixelConversion;
+            fBoxHeight = settings.CANVAS_WIDTH * fPixelConversion;
         }
         else
         {
@@ -108,7 +108,7 @@ public class CAdMob : IAdsProvider
                 fBoxHeight = teldeno_utils.DpToPixel(50);
             }
             float fPixelConversion = fBoxHeight / Screen.height;
-            fBoxHeight = 19.2f * fPixelConversion;
+            fBoxHeight = settings.CANVAS_HEIGHT * fPixelConversion;
         }
 
         return fBoxHeight;

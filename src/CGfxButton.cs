@@ -113,8 +113,8 @@ public class CGfxButton : MonoBehaviour {
                 gameObject.transform.localScale = new Vector3(_iScale.x * 0.9f, _iScale.y * 0.9f, _iScale.z * 0.9f);
             }
 
-            if (_aCbCompleted[0] != null) {
-                _aCbCompleted[0](_aParam);
+            if (_aCbCompleted[settings.ON_MOUSE_DOWN] != null) {
+                _aCbCompleted[settings.ON_MOUSE_DOWN](_aParam);
             }
 
             CSoundManager.s_aSounds["press_button"].Play();
@@ -125,16 +125,16 @@ public class CGfxButton : MonoBehaviour {
                 gameObject.transform.localScale = _iScale;
             }
 
-            if (_aCbCompleted[1] != null) {
-                _aCbCompleted[1](_aParam);
+            if (_aCbCompleted[ON_MOUSE_RELEASE] != null) {
+                _aCbCompleted[ON_MOUSE_RELEASE](_aParam);
             }
         }
     }
 
     void OnMouseExit() {
         gameObject.transform.localScale = _iScale;
-        if (_aCbCompleted[3] != null) {
-            _aCbCompleted[3](_aParam);
+        if (_aCbCompleted[settings.ON_MOUSE_OUT] != null) {
+            _aCbCompleted[settings.ON_MOUSE_OUT](_aParam);
         }
     }
 

@@ -138,7 +138,7 @@ public class CPiece: MonoBehaviour {
             CBoardStateController.resetStall();
         }
 
-        iTween.MoveTo (gameObject, iTween.Hash("position",oNewPos, "time",1f,"islocal",true,"easetype","easeOutCubic","oncomplete","_finishMove","oncompleteparams",oDestinationCell,"oncompletetarget",gameObject,"onupdateTarget",CGame.s_oGame.gameObject,"onupdate","setPieceDepth"));
+        iTween.MoveTo (gameObject, iTween.Hash("position",oNewPos, "time",settings.TIME_PIECE_MOVE,"islocal",true,"easetype","easeOutCubic","oncomplete","_finishMove","oncompleteparams",oDestinationCell,"oncompletetarget",gameObject,"onupdateTarget",CGame.s_oGame.gameObject,"onupdate","setPieceDepth"));
     }
 
     private void _moveKnight(CCell oDestinationCell){
@@ -151,7 +151,7 @@ public class CPiece: MonoBehaviour {
 
         // A fixed z of -1 keeps the jumping knight in front of every other piece during the hop.
         Vector3 oNewPos = new Vector3(oDestinationCell.getPos().x,oDestinationCell.getPos().y,0-1f);
-        iTween.MoveTo (gameObject, iTween.Hash("position",oNewPos, "time",1f,"islocal",true,"easetype","easeOutCubic","oncomplete","_finishMove","oncompleteparams",oDestinationCell,"oncompletetarget",gameObject));
+        iTween.MoveTo (gameObject, iTween.Hash("position",oNewPos, "time",settings.TIME_PIECE_MOVE,"islocal",true,"easetype","easeOutCubic","oncomplete","_finishMove","oncompleteparams",oDestinationCell,"oncompletetarget",gameObject));
     }
 
     /// <summary>
@@ -172,7 +172,7 @@ public class CPiece: MonoBehaviour {
     /// </summary>
     public void shift(CCell oDestinationCell){
         Vector3 oNewPos = new Vector3(oDestinationCell.getPos().x,oDestinationCell.getPos().y,transform.localPosition.z);
-        iTween.MoveTo (gameObject, iTween.Hash("position",oNewPos, "time",1f,"islocal",true,"easetype","easeOutCubic","oncomplete","_finishShift","oncompleteparams",oDestinationCell,"oncompletetarget",gameObject));
+        iTween.MoveTo (gameObject, iTween.Hash("position",oNewPos, "time",settings.TIME_PIECE_MOVE,"islocal",true,"easetype","easeOutCubic","oncomplete","_finishShift","oncompleteparams",oDestinationCell,"oncompletetarget",gameObject));
     }
 
     private void _finishShift(CCell oDestinationCell){

@@ -124,8 +124,8 @@ using UnityEngine.UI;
 				if(_bScale){                 
 					gameObject.transform.localScale = new Vector2(0.9f,0.9f);
 				}
-				if(_aCbCompleted[0] != null){
-					_aCbCompleted[0](_aParam);
+				if(_aCbCompleted[settings.ON_MOUSE_DOWN] != null){
+					_aCbCompleted[settings.ON_MOUSE_DOWN](_aParam);
 				}
                 CSoundManager.s_aSounds["press_button"].Play();
 
@@ -134,8 +134,8 @@ using UnityEngine.UI;
 				if(_bScale){
 					gameObject.transform.localScale = new Vector2(1,1);
 				}
-				if(_aCbCompleted[1] != null){
-					_aCbCompleted[1](_aParam);
+				if(_aCbCompleted[settings.ON_MOUSE_UP] != null){
+					_aCbCompleted[settings.ON_MOUSE_UP](_aParam);
 				}          
 			}									
 		}

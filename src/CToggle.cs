@@ -85,8 +85,8 @@ using UnityEngine;
                     gameObject.transform.localScale = new Vector2(0.9f,gameObject.transform.localScale.y);
 					gameObject.transform.localScale = new Vector2(gameObject.transform.localScale.x,0.9f);
 				}
-				if(_aCbCompleted[0] != null){
-					_aCbCompleted[0](_aParam);	
+				if(_aCbCompleted[settings.ON_MOUSE_DOWN] != null){
+					_aCbCompleted[settings.ON_MOUSE_DOWN](_aParam);	
 				}	           
                 CSoundManager.s_aSounds["press_button"].Play();
 
@@ -100,8 +100,8 @@ using UnityEngine;
 				// The state flips on every release over the collider, even when _bScale is off.
 				changeState(!_bState);
 				
-				if(_aCbCompleted[1] != null){
-					_aCbCompleted[1](_aParam);	
+				if(_aCbCompleted[ON_MOUSE_RELEASE] != null){
+					_aCbCompleted[ON_MOUSE_RELEASE](_aParam);	
 				}          
 			}			
 			

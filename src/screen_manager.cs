@@ -28,7 +28,7 @@ using System.Collections.Generic;
         public static void sizeHandler() {
             
             // Reference width divided by height, about 0.667.
-            float fWidthRatio = 12.8f/19.2f;
+            float fWidthRatio = settings.CANVAS_WIDTH/settings.CANVAS_HEIGHT;
 
             float fCurRatio = (float)Screen.width / (float)Screen.height;
             
@@ -50,7 +50,7 @@ using System.Collections.Generic;
                 fContentHeight                      = 9.6f;
                 Camera.main.orthographicSize        = fContentHeight;
                                 
-                s_iOffsetX    =   (12.8f - (12.8f * (1/fRatioToApplyOffset)))/2;
+                s_iOffsetX    =   (settings.CANVAS_WIDTH - (settings.CANVAS_WIDTH * (1/fRatioToApplyOffset)))/2;
                 s_iOffsetY    =   0;
             }else{
                 // The screen is wider than the reference: for 1536 by 2048 (ratio 0.75) the factor
@@ -59,7 +59,7 @@ using System.Collections.Generic;
                 fContentWidth                       = 9.6f * fRatioToApplyOffset;
                 Camera.main.orthographicSize        = fContentWidth;   
                 
-                s_iOffsetY    =   (19.2f - (19.2f * fRatioToApplyOffset))/2;
+                s_iOffsetY    =   (settings.CANVAS_HEIGHT - (settings.CANVAS_HEIGHT * fRatioToApplyOffset))/2;
                 s_iOffsetX    =   0;
             }
             fitsElements();
